@@ -1,0 +1,88 @@
+using UnityEngine;
+
+public class CameraController : MonoBehaviour {
+	
+	public Camera thisCamera;
+	
+	/// <summary>
+	/// SmoothDamp velocity state; it must persist between calls.
+	/// </summary>
+	private float yVelocity = 0.0f;
+	
+	public float startingFOVEasy = 60f;
+	public float endingFOVEasy = 60f;
+	
+	public float startingFOVMedium = 60f;
+	public float endingFOVMedium = 56f;
+	
+	public float startingFOVHard = 60f;
+	public float endingFOVHard = 50f;
+	
+	
+	public float smoothTime = 0.1F;
+	
+	float targetFOV = 60;
+	float currentFOV = 60;
+	
+	/// <summary>
+	/// Score at which the ending field of view is reached.
+	/// </summary>
+	float zoomEndTime = 10f;
+	
+	void Start () {
+		// Updates the field of view ten times a second, starting after 1.5 s.
+		InvokeRepeating("FOVUpdate", 1.5f, 0.1f);
+	}
+	
+	void FOVUpdate () {
+		if (GlobalVars.isAlive == true)
+		{
+			switch (GlobalVars.gameMode)
+			{
+				case GameObjectBehavior2.GAME_MODES.MODE_IN_APP_CHALLENGE:
+					targetFOV = 60;
+					currentFOV = Mathf.SmoothDamp(thisCamera.fieldOfView, targetFOV, ref yVelocity, smoothTime);
+					break;
+				case GameObjectBehavior2.GAME_MODES.MODE_EASY:
+					// Zooms in linearly with score, clamped at the ending value. With hard
+					// defaults, score 4 gives 60 - 4*10/10 = 56, and from score 10 it holds at 50.
+					// Easy defaults stay at 60.
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVEasy-endingFOVEasy)/zoomEndTime);
+					if (targetFOV < endingFOVEasy) targetFOV = endingFOVEasy;
+					break;
+				case GameObjectBehavior2.GAME_MODES.MODE_MEDIUM:
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
+					if (targetFOV < endingFOVMedium) targetFOV = endingFOVMedium;
+					break;
+				case GameObjectBehavior2.GAME_MODES.MODE_HARD:
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
+					if (targetFOV < endingFOVHard) targetFOV = endingFOVHard;
+					break;
+					
+				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE:
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVEasy-endingFOVEasy)/zoomEndTime);
+					if (targetFOV < endingFOVEasy) targetFOV = endingFOVEasy;
+					break;
+				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE_MEDIUM:
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
+					if (targetFOV < endingFOVMedium) targetFOV = endingFOVMedium;
+					break;
+				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE_HARD:
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
+					if (targetFOV < endingFOVHard) targetFOV = endingFOVHard;
+					break;
+					
+				default:
+					targetFOV = 60;
+					break;
+			}
+		}
+		else
+		{
+			// After death the view eases back to 60.
+			targetFOV = 60;
+		}
+		currentFOV = Mathf.SmoothDamp(thisCamera.fieldOfView, targetFOV, ref yVelocity, smoothTime);
+		thisCamera.fieldOfView = currentFOV;
+	}
+}
