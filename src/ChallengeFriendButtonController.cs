@@ -50,6 +50,7 @@ public class ChallengeFriendButtonController : MonoBehaviour {
 	
 	public void SetCheckmarkOff()
 	{
+		checkmark.transform.localPosition = new Vector3(checkmarkOriginalPosition.x + offsetWhenDeselectedX, checkmarkOriginalPosition.y, checkmarkOriginalPosition.z);
 	}
 	
 	private bool DoesItMatchThisFriend(string testFriend)
