@@ -73,17 +73,17 @@ public class UIGamepadCompass : MonoBehaviour {
 		
 		if (scrollList != null)
 		{
-			// Horizontal lists step back on RIGHT and forward on LEFT; vertical lists step back on
+			// Horizontal lists step back on LEFT and forward on RIGHT; vertical lists step back on
 			// UP and forward on DOWN.
 			if (scrollList.orientation == UIScrollList.ORIENTATION.Horizontal)
 			{
 				if (dir == UIGamepadManager.GAMEPAD_DIRECTION.RIGHT)
 				{
-					returnGob = GetNextListItem(-1);
+					returnGob = GetNextListItem(1);
 				}
 				else if (dir == UIGamepadManager.GAMEPAD_DIRECTION.LEFT)
 				{
-					returnGob = GetNextListItem(1);
+					returnGob = GetNextListItem(-1);
 				}
 			}
 			if (scrollList.orientation == UIScrollList.ORIENTATION.Vertical)
