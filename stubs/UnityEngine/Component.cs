@@ -25,11 +25,6 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent<T>();
 		}
-
-		public override string ToString()
-		{
-			return gameObject.name + " (" + GetType().Name + ")";
-		}
 	}
 
 	public class Behaviour : Component

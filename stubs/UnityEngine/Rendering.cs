@@ -44,13 +44,9 @@ namespace UnityEngine
 	public class RenderTexture
 	{
 		public static RenderTexture active;
-		public readonly int width;
-		public readonly int height;
 
 		public RenderTexture(int width, int height, int depth)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 
