@@ -74,6 +74,7 @@ public static class Program
 		}
 
 		InputDevice pad = InputManager.ActiveDevice;
+		UIButton focused = null;
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -104,6 +105,14 @@ public static class Program
 				}
 			}
 			Engine.Step(0.1f);
+			foreach (UIButton button in UnityEngine.Object.FindObjectsOfType(typeof(UIButton)))
+			{
+				if (button.controlState == UIButton.CONTROL_STATE.FOCUS && button != focused)
+				{
+					focused = button;
+					Debug.Log("Focus: " + button.gameObject);
+				}
+			}
 		}
 	}
 }
