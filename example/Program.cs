@@ -78,11 +78,12 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			bool[] pressedBefore = { pad.Action1.WasPressed, pad.Action2.WasPressed };
 			pad.DPadX = pad.DPadY = 0f;
-			pad.Action1.WasPressed = pad.Action2.WasPressed = false;
-			pad.Action1.WasReleased = pressedBefore[0];
-			pad.Action2.WasReleased = pressedBefore[1];
+			foreach (InputControl action in new[] { pad.Action1, pad.Action2 })
+			{
+				action.WasReleased = action.WasPressed;
+				action.WasPressed = false;
+			}
 			Input.keysHeld.Clear();
 			Input.mouseButtonsDown.Clear();
 			Input.buttonsDown.Clear();

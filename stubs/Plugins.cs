@@ -2,6 +2,7 @@
 // nothing here), the settings store (kept in memory), the shape follower (really moves its object along
 // its path) and Android's immersive mode (a device feature: only recorded).
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Glow11
@@ -13,7 +14,7 @@ namespace Glow11
 
 public static class P31Prefs
 {
-	static readonly System.Collections.Generic.Dictionary<string, int> ints = new System.Collections.Generic.Dictionary<string, int>();
+	static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
 	public static int getInt(string key)
 	{
