@@ -69,6 +69,10 @@ public class AchievementNotificationController : MonoBehaviour {
 			// least 2.25 s apart.
 			Invoke("DismissTopNotification", 2f);
 		}
+		else
+		{
+			readyToDisplayNotification = true;
+		}
 	}
 	
 	void DismissTopNotification()

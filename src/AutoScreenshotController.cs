@@ -77,8 +77,10 @@ public class AutoScreenshotController : MonoBehaviour {
 	 	RenderTexture.active = null;
 		
 		virtuCamera.targetTexture = null;
+		Destroy(renderTexture);
 		
 		bytes = virtualPhoto.EncodeToPNG();
+		Destroy(virtualPhoto);
 	}
 
 	string OurTempSquareImageLocation() {

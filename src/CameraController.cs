@@ -41,7 +41,6 @@ public class CameraController : MonoBehaviour {
 			{
 				case GameObjectBehavior2.GAME_MODES.MODE_IN_APP_CHALLENGE:
 					targetFOV = 60;
-					currentFOV = Mathf.SmoothDamp(thisCamera.fieldOfView, targetFOV, ref yVelocity, smoothTime);
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_EASY:
 					// Zooms in linearly with score, clamped at the ending value. With hard
@@ -51,11 +50,11 @@ public class CameraController : MonoBehaviour {
 					if (targetFOV < endingFOVEasy) targetFOV = endingFOVEasy;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_MEDIUM:
-					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
+					targetFOV = startingFOVMedium - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
 					if (targetFOV < endingFOVMedium) targetFOV = endingFOVMedium;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_HARD:
-					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
+					targetFOV = startingFOVHard - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
 					if (targetFOV < endingFOVHard) targetFOV = endingFOVHard;
 					break;
 					
@@ -64,11 +63,11 @@ public class CameraController : MonoBehaviour {
 					if (targetFOV < endingFOVEasy) targetFOV = endingFOVEasy;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE_MEDIUM:
-					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
+					targetFOV = startingFOVMedium - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
 					if (targetFOV < endingFOVMedium) targetFOV = endingFOVMedium;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE_HARD:
-					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
+					targetFOV = startingFOVHard - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
 					if (targetFOV < endingFOVHard) targetFOV = endingFOVHard;
 					break;
 					

@@ -224,8 +224,8 @@ public class UIGamepadManager : MonoBehaviour {
             Debug.LogError("UIGamepadManager unsupported UIGamepadManager control hit");
             return;
         } else {
-            // The new control is hovered before the old one is released, so a control that is
-            // refocused gets PRESS_OVER then PRESS_OUT.
+            // The new control is hovered before the old one is released; a control that is
+            // refocused keeps its hover.
             ptr.Reset(0);
             ptr.evt = POINTER_INFO.INPUT_EVENT.PRESS_OVER;
             currentControl.OnInput(ptr);
@@ -251,7 +251,7 @@ public class UIGamepadManager : MonoBehaviour {
         
 
         
-        if(lastControl != null) {
+        if(lastControl != null && lastControl != currentControl) {
             
             RemoveHoverFrom(lastControl);
         }
@@ -396,7 +396,9 @@ public class UIGamepadManager : MonoBehaviour {
             // at this point
             activeCompass = FindObjectOfType(typeof(UIGamepadCompass)) as UIGamepadCompass;
             
-            HoverFocusTo(activeCompass.gameObject);
+            if(activeCompass != null) {
+                HoverFocusTo(activeCompass.gameObject);
+            }
         }
     }
     

@@ -219,6 +219,16 @@ public class GamepadMenuTests : SceneTest
 	}
 
 	[Fact]
+	public void StickWithNoCompassInTheSceneFocusesNothing()
+	{
+		Input.joystickNames = new[] { "Gamepad" };
+		Add<UIGamepadManager>("UI");
+		Engine.Step(0.1f);
+		InputManager.ActiveDevice.LeftStickY = -0.7f;
+		Engine.Step(0.1f);
+	}
+
+	[Fact]
 	public void ActionButtonTapsTheFocusedButtonAfterItsPress()
 	{
 		Menu();

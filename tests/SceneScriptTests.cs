@@ -84,6 +84,7 @@ public class SceneScriptTests : SceneTest
 		File.Delete(file);
 		Run(2f);
 		Assert.False(File.Exists(file));
+		Assert.Empty(Resources.FindObjectsOfTypeAll(typeof(Texture)));
 	}
 
 	[Theory]

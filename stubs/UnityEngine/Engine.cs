@@ -94,7 +94,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Destroys every object, invoke and coroutine, resets the clock and the host's input and screen.
+		// Destroys every object, texture, invoke and coroutine, resets the clock and the host's input and screen.
 		public static void Clear()
 		{
 			foreach (GameObject gameObject in objects)
@@ -112,6 +112,7 @@ namespace UnityEngine
 			Screen.width = 1136;
 			Screen.height = 640;
 			RenderTexture.active = null;
+			Texture.loaded.Clear();
 		}
 
 		internal static IEnumerable<Component> LiveComponents()

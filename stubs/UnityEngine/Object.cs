@@ -27,6 +27,12 @@ namespace UnityEngine
 			return Engine.LiveComponents().Where(type.IsInstanceOfType).ToArray();
 		}
 
+		public static void Destroy(Object target)
+		{
+			target.destroyed = true;
+			Texture.loaded.Remove(target as Texture);
+		}
+
 		// The stand-in loads no scenes, so every object already survives.
 		public static void DontDestroyOnLoad(Object target)
 		{

@@ -1,8 +1,11 @@
 // Stand-in for the game engine's camera, render targets, textures and sound. There is no renderer or
 // sound device here: a render draws nothing (pixels stay black) and a play is only recorded. The
-// camera's projection and the PNG encoding (by the StbImageWriteSharp package) are real.
+// camera's projection and the PNG encoding (by the StbImageWriteSharp package) are real. The textures
+// not yet destroyed are recorded, as the engine keeps their memory until then.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using StbImageWriteSharp;
 
 namespace UnityEngine
@@ -41,7 +44,26 @@ namespace UnityEngine
 		}
 	}
 
-	public class RenderTexture
+	public class Texture : Object
+	{
+		internal static readonly List<Texture> loaded = new List<Texture>();
+
+		protected Texture()
+		{
+			loaded.Add(this);
+		}
+	}
+
+	public static class Resources
+	{
+		// The textures of that type that are not yet destroyed.
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			return Texture.loaded.Where(type.IsInstanceOfType).ToArray();
+		}
+	}
+
+	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
 
@@ -50,7 +72,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture2D
+	public class Texture2D : Texture
 	{
 		readonly int width;
 		readonly int height;
