@@ -147,16 +147,16 @@ public class UIGamepadCompass : MonoBehaviour {
 		isListItem = gameObject.GetComponent<UIListItem>() == null ? false : true;
 		
 		// Only the parent and grandparent are searched for an enclosing compass.
-		Transform parentt = gameObject.transform.parent;
-		if (parentt != null)
+		Transform parentTransform = gameObject.transform.parent;
+		if (parentTransform != null)
 		{
-			parentCompass = parentt.gameObject.GetComponent<UIGamepadCompass>();
+			parentCompass = parentTransform.gameObject.GetComponent<UIGamepadCompass>();
 			if (parentCompass == null)
 			{
-				Transform pparentt = parentt.parent;
-				if (pparentt != null)
+				Transform grandparentTransform = parentTransform.parent;
+				if (grandparentTransform != null)
 				{
-					parentCompass = pparentt.gameObject.GetComponent<UIGamepadCompass>();
+					parentCompass = grandparentTransform.gameObject.GetComponent<UIGamepadCompass>();
 				}
 			}
 		}
