@@ -37,33 +37,33 @@ public class BiasController : MonoBehaviour {
 	{
 		// Uniform scale that fits the design height; deltaX is half the leftover width. At
 		// 1024x768: 768/640 = 1.2, 1136*1.2 = 1363.2, deltaX = -169.6 px.
-		var scaleX = 1f*Screen.height/designScreenHeight;
-		var scaleY = 1f*Screen.width/designScreenWidth;
+		var scaleX = Screen.height/designScreenHeight;
+		var scaleY = Screen.width/designScreenWidth;
 		var deltaX = (Screen.width-designScreenWidth*scaleX)*0.5f;
 		var deltaY = (Screen.height-designScreenHeight*scaleY)*0.5f;
 		
 		// One pixel step converted to world units at the GUI depth zDeltaForGUI.
-		Vector3 worldUnitsPerPixelX = thisCamera.ScreenToWorldPoint(new Vector3( 1, 1, zDeltaForGUI )) - thisCamera.ScreenToWorldPoint(new Vector3( 0, 0, zDeltaForGUI ));
+		Vector3 worldUnitsPerPixel = thisCamera.ScreenToWorldPoint(new Vector3( 1, 1, zDeltaForGUI )) - thisCamera.ScreenToWorldPoint(new Vector3( 0, 0, zDeltaForGUI ));
 		
 		Vector3 newPosition = transform.position;
 
 		// Right wins over left, and top over bottom, if both are set.
 		if (rightJustify)
 		{
-			newPosition.x = initialPosition.x + deltaX*worldUnitsPerPixelX.x;
+			newPosition.x = initialPosition.x + deltaX*worldUnitsPerPixel.x;
 		}
 		else if (leftJustify)
 		{
-			newPosition.x = initialPosition.x - deltaX*worldUnitsPerPixelX.x;
+			newPosition.x = initialPosition.x - deltaX*worldUnitsPerPixel.x;
 		}
 		
 		if (topJustify)
 		{
-			newPosition.y = initialPosition.y + deltaY*worldUnitsPerPixelX.y;
+			newPosition.y = initialPosition.y + deltaY*worldUnitsPerPixel.y;
 		}
 		else if (bottomJustify)
 		{
-			newPosition.y = initialPosition.y - deltaY*worldUnitsPerPixelX.y;
+			newPosition.y = initialPosition.y - deltaY*worldUnitsPerPixel.y;
 		}
 		
 		// Device offsets are added on top of justification and can stack on an iPad.
