@@ -59,9 +59,7 @@ public class AutoScreenshotController : MonoBehaviour {
 			File.WriteAllBytes(OurTempSquareImageLocation(), bytes);
 		}
 		
-		int renderTextureWidth;
-		
-		renderTextureWidth = 512;
+		int renderTextureWidth = 512;
 		
 		// A 512 x 512 target with aspect 1 keeps the image square whatever the screen shape.
 		virtuCamera.aspect = 1.0F; // Square Width/Height
@@ -84,8 +82,7 @@ public class AutoScreenshotController : MonoBehaviour {
 	}
 
 	string OurTempSquareImageLocation() {
-		string fullFilePath = Application.persistentDataPath + "/UnpossibleScreenshot.png";
-		return fullFilePath;
+		return Application.persistentDataPath + "/UnpossibleScreenshot.png";
 	}
 
 }

@@ -22,10 +22,7 @@ public class CameraGlowController : MonoBehaviour {
 	}
 	
 	bool IsThisDeviceSlow(){
-		
-		bool returnValue = false;
-		
-		return returnValue;
+		return false;
 	}
 	
 }

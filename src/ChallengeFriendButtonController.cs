@@ -27,13 +27,12 @@ public class ChallengeFriendButtonController : MonoBehaviour {
 	void FriendButtonPressed()
 	{
 		// Called on every press, select and deselect alike, with the container's Text.
-		GlobalVars.gameController.AddFriendToChallengeRecipients((parentContainer.Text));
+		GlobalVars.gameController.AddFriendToChallengeRecipients(parentContainer.Text);
 		
 		if (checkmark.transform.localPosition.x < checkmarkOriginalPosition.x)
 		{
 			checkmark.transform.localPosition = checkmarkOriginalPosition;
-			string tempFriend = parentContainer.Data.ToString();
-			GlobalVars.challengeFriendsList.Add(tempFriend);
+			GlobalVars.challengeFriendsList.Add(parentContainer.Data.ToString());
 		}
 		else
 		{
