@@ -7,7 +7,7 @@ public class CameraController : MonoBehaviour {
 	/// <summary>
 	/// SmoothDamp velocity state; it must persist between calls.
 	/// </summary>
-	private float yVelocity = 0.0f;
+	private float fovVelocity = 0.0f;
 	
 	public float startingFOVEasy = 60f;
 	public float endingFOVEasy = 60f;
@@ -27,7 +27,7 @@ public class CameraController : MonoBehaviour {
 	/// <summary>
 	/// Score at which the ending field of view is reached.
 	/// </summary>
-	float zoomEndTime = 10f;
+	float zoomEndScore = 10f;
 	
 	void Start () {
 		// Updates the field of view ten times a second, starting after 1.5 s.
@@ -46,28 +46,28 @@ public class CameraController : MonoBehaviour {
 					// Zooms in linearly with score, clamped at the ending value. With hard
 					// defaults, score 4 gives 60 - 4*10/10 = 56, and from score 10 it holds at 50.
 					// Easy defaults stay at 60.
-					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVEasy-endingFOVEasy)/zoomEndTime);
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVEasy-endingFOVEasy)/zoomEndScore);
 					if (targetFOV < endingFOVEasy) targetFOV = endingFOVEasy;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_MEDIUM:
-					targetFOV = startingFOVMedium - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
+					targetFOV = startingFOVMedium - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndScore);
 					if (targetFOV < endingFOVMedium) targetFOV = endingFOVMedium;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_HARD:
-					targetFOV = startingFOVHard - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
+					targetFOV = startingFOVHard - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndScore);
 					if (targetFOV < endingFOVHard) targetFOV = endingFOVHard;
 					break;
 					
 				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE:
-					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVEasy-endingFOVEasy)/zoomEndTime);
+					targetFOV = startingFOVEasy - (GlobalVars.score* (startingFOVEasy-endingFOVEasy)/zoomEndScore);
 					if (targetFOV < endingFOVEasy) targetFOV = endingFOVEasy;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE_MEDIUM:
-					targetFOV = startingFOVMedium - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndTime);
+					targetFOV = startingFOVMedium - (GlobalVars.score* (startingFOVMedium-endingFOVMedium)/zoomEndScore);
 					if (targetFOV < endingFOVMedium) targetFOV = endingFOVMedium;
 					break;
 				case GameObjectBehavior2.GAME_MODES.MODE_DAILY_CHALLENGE_HARD:
-					targetFOV = startingFOVHard - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndTime);
+					targetFOV = startingFOVHard - (GlobalVars.score* (startingFOVHard-endingFOVHard)/zoomEndScore);
 					if (targetFOV < endingFOVHard) targetFOV = endingFOVHard;
 					break;
 					
@@ -81,7 +81,7 @@ public class CameraController : MonoBehaviour {
 			// After death the view eases back to 60.
 			targetFOV = 60;
 		}
-		currentFOV = Mathf.SmoothDamp(thisCamera.fieldOfView, targetFOV, ref yVelocity, smoothTime);
+		currentFOV = Mathf.SmoothDamp(thisCamera.fieldOfView, targetFOV, ref fovVelocity, smoothTime);
 		thisCamera.fieldOfView = currentFOV;
 	}
 }
